@@ -125,7 +125,7 @@ namespace UnityEngine {
 		{
 			var gap = target - current;
 			var distance = gap.magnitude;
-			return distance <= maxDistanceDelta || distance == 0f ? target : current + gap * (maxDistanceDelta / distance);
+			return distance <= maxDistanceDelta ? target : current + gap * (maxDistanceDelta / distance);
 		}
 
 		public override string ToString () { return string.Format ("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
