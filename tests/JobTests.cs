@@ -73,6 +73,7 @@ public class JobTests {
 		Assert.False (Shown ("HaveMoney"));
 		Assert.True (Shown ("next") && Shown ("pre") && Shown ("select"));
 		Type ("SelectVehicle");
+		Assert.True (Shown ("HaveMoney"));
 		Assert.Equal (100, PlayerPrefs.GetInt ("TotalScore"));
 		Type ("OkBut2");
 		Assert.Equal (2, Application.loadedLevel);
@@ -89,6 +90,12 @@ public class JobTests {
 		Assert.Equal (1, PlayerPrefs.GetInt ("BusActive"));
 		Type ("OkBut", "BackBtn");
 		Assert.Equal (0, Application.loadedLevel);
+
+		// What a purchase spends is gone for the next bus in the same visit.
+		PlayerPrefs.SetInt ("TotalScore", 1000);
+		Type ("load Showroom", "Next", "SelectVehicle", "OkBut", "Next", "SelectVehicle");
+		Assert.True (Shown ("NotHaveMoney"));
+		Assert.Equal (400, PlayerPrefs.GetInt ("TotalScore"));
 	}
 
 	[Fact]
@@ -168,6 +175,10 @@ public class JobTests {
 		Assert.Equal (4, Application.loadedLevel);
 		Type ("ButtonBack");
 		Assert.Equal (0, Application.loadedLevel);
+		// Back from a frozen dialog still lets the menu orbit.
+		var before = GameObject.Find ("Camera").transform.position;
+		Type ("wait 1");
+		Assert.NotEqual (before.x, GameObject.Find ("Camera").transform.position.x);
 	}
 
 	[Fact]

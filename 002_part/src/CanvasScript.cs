@@ -141,6 +141,7 @@ public class CanvasScript : MonoBehaviour {
 
 	public void ButtonBack()
 	{
+		Time.timeScale = 1f;
 		Application.LoadLevel (0);
 	}
 

@@ -68,7 +68,7 @@ public class VehicleSelection : MonoBehaviour {
 		Suspension [d].SetActive (true);
 		Debug.Log ("Check It");
 		// The price checks in SelectVehicle compare against this value, which is read once when
-		// the scene starts.
+		// the scene starts and lowered by each purchase.
 		money = PlayerPrefs.GetInt("TotalScore");
 		// These flags are reset on every scene load, so the charge for a bus is taken at most once
 		// per visit.
@@ -131,11 +131,12 @@ public class VehicleSelection : MonoBehaviour {
 		if (i == 1) {
 			// Bus 2 costs 600. For example, a TotalScore of 700 leaves 100 after buying it. The
 			// first bus is free.
-			if (money >= 600) {
+			if (b2 || money >= 600) {
 				if(!b2)
 				{
 					b2=true;
 					PlayerPrefs.SetInt ("TotalScore", PlayerPrefs.GetInt ("TotalScore") - 600);
+					money -= 600;
 				}
 				PlayerPrefs.SetInt ("BusActive", i + 1);
 
@@ -155,11 +156,12 @@ public class VehicleSelection : MonoBehaviour {
 
 
 		if (i == 2) {
-			if (money >= 1000) {
+			if (b3 || money >= 1000) {
 				if(!b3)
 				{
 					b3 =true;
 					PlayerPrefs.SetInt ("TotalScore", PlayerPrefs.GetInt ("TotalScore") - 1000);
+					money -= 1000;
 				}
 				PlayerPrefs.SetInt ("BusActive", i + 1);
 				HaveMoney.SetActive (true);
@@ -177,11 +179,12 @@ public class VehicleSelection : MonoBehaviour {
 		}
 
 		if (i == 3) {
-			if (money >= 1500) {
+			if (b4 || money >= 1500) {
 				if(!b4)
 				{
 					b4 =true;
 					PlayerPrefs.SetInt ("TotalScore", PlayerPrefs.GetInt ("TotalScore") - 1500);
+					money -= 1500;
 				}
 				PlayerPrefs.SetInt ("BusActive", i + 1);
 				HaveMoney.SetActive (true);
