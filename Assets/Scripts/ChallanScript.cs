@@ -6,7 +6,7 @@ public class ChallanScript : MonoBehaviour {
 	public Text ChallanText;
 	public GameObject ChallanObj;
 	Animation anim;
-	int a;
+	int fines;
 	float b;
 
 
@@ -22,7 +22,7 @@ public class ChallanScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		a = 0;
+		fines = 0;
 
 
 		anim = ChallanObj.GetComponent<Animation> ();
@@ -31,16 +31,16 @@ public class ChallanScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		// After two traffic car hits, a is 100 and the text shows "-100". With no fines it shows
+		// After two traffic car hits, fines is 100 and the text shows "-100". With no fines it shows
 		// "0".
-		if (a > 0) {
+		if (fines > 0) {
 		
-			Exp.text = "-" + a.ToString();
+			Exp.text = "-" + fines.ToString();
 		}
 
-		if (a < 1) {
+		if (fines < 1) {
 		
-			Exp.text = a.ToString();
+			Exp.text = fines.ToString();
 		}
 	}
 
@@ -52,14 +52,14 @@ public class ChallanScript : MonoBehaviour {
 		{
 
 			ChallanMethod(20);
-			a = a+20;
+			fines = fines+20;
 		}
 
 		if(other.transform.tag =="TrafficCar")
 		{
 
 			ChallanMethod(50);
-			a=a+50;
+			fines=fines+50;
 
 
 

@@ -32,9 +32,9 @@ public class MainMenu2 : MonoBehaviour
     public virtual void Update()
     {
         this.transform.RotateAround(center.position, axis, rotationSpeed * Time.deltaTime);
-        var _position = (this.transform.position - center.position).normalized * radius + center.position;
+        var desiredPosition = (this.transform.position - center.position).normalized * radius + center.position;
         // Radius drift is corrected gradually: at most radiusSpeed units per second, so 0.5 closes
         // a 1-unit gap in two seconds.
-        this.transform.position = Vector3.MoveTowards(this.transform.position, _position, Time.deltaTime * radiusSpeed);
+        this.transform.position = Vector3.MoveTowards(this.transform.position, desiredPosition, Time.deltaTime * radiusSpeed);
     }
 }

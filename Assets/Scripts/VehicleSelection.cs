@@ -11,7 +11,7 @@ public class VehicleSelection : MonoBehaviour {
 	public GameObject[] Buses;
 	int i;
 
-	int d;
+	int suspensionIndex;
 	int money;
 
 	public GameObject NotHaveMoney;
@@ -63,9 +63,9 @@ public class VehicleSelection : MonoBehaviour {
 		AdmobAd.Instance ().ShowBannerAd ();
 
 		// Awake has already hidden every entry, so only entry 0 of each array is visible at first.
-		d = 0;
+		suspensionIndex = 0;
 		Buses [i].SetActive (true);
-		Suspension [d].SetActive (true);
+		Suspension [suspensionIndex].SetActive (true);
 		Debug.Log ("Check It");
 		// The price checks in SelectVehicle compare against this value, which is read once when
 		// the scene starts and lowered by each purchase.
@@ -85,7 +85,7 @@ public class VehicleSelection : MonoBehaviour {
 
 		Buses [i].SetActive (true);
 		Suspension [i].SetActive (true);
-		// HideAll runs after the chosen entry is activated and skips index a, so only that pair
+		// HideAll runs after the chosen entry is activated and skips index shown, so only that pair
 		// stays visible.
 		HideAll (i);
 	}
@@ -101,17 +101,17 @@ public class VehicleSelection : MonoBehaviour {
 		HideAll (i);
 	}
 
-	void HideAll(int a)
+	void HideAll(int shown)
 	{
 		for (int k = 0; k < Buses.Length; k++) {
 		
-			if (k != a)
+			if (k != shown)
 				Buses [k].SetActive (false);
 		}
 
 		for(int j = 0;j< Suspension.Length;j++)
 		{
-			if(j != a)
+			if(j != shown)
 				Suspension[j].SetActive(false);
 		}
 	}
